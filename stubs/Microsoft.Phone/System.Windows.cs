@@ -93,9 +93,9 @@ namespace System.Windows
                 string name = attribute.Name.LocalName;
                 if (attribute.Name.NamespaceName == X)
                 {
-                    if (name == "Name" && component is FrameworkElement)
+                    if (name == "Name" && component is FrameworkElement root)
                     {
-                        ((FrameworkElement)component).Names[attribute.Value] = target;
+                        root.Names[attribute.Value] = target;
                     }
                     continue;
                 }
@@ -116,15 +116,17 @@ namespace System.Windows
                 if (name.Contains('.'))
                 {
                     PropertyInfo property = target.GetType().GetProperty(name.Substring(name.IndexOf('.') + 1));
-                    IList list = property == null ? null : property.GetValue(target) as IList;
-                    foreach (XElement item in list == null ? new XElement[0] : child.Elements())
+                    if (property?.GetValue(target) is IList list)
                     {
-                        list.Add(Create(item, component));
+                        foreach (XElement item in child.Elements())
+                        {
+                            list.Add(Create(item, component));
+                        }
                     }
                 }
-                else if (target is Controls.Panel)
+                else if (target is Controls.Panel panel)
                 {
-                    ((Controls.Panel)target).Children.Add((UIElement)Create(child, component));
+                    panel.Children.Add((UIElement)Create(child, component));
                 }
                 else
                 {

@@ -75,11 +75,17 @@ namespace Dundee_Radio.Tests
             AssertTileBack("now playing", title, "Background.png");
         }
 
-        [Fact]
-        public void StopStopsThePlayerAndBringsTheStationsBack()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void StopStopsThePlayerAndBringsTheStationsBack(bool paused)
         {
             PhoneApplicationPage page = Launch();
             ((Button)page.FindName("btnTayFM")).OnClick();
+            if (paused)
+            {
+                BackgroundAudioPlayer.Instance.Pause();
+            }
 
             ((Button)page.FindName("btnStop")).OnClick();
 

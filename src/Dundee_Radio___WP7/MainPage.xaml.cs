@@ -34,7 +34,7 @@ namespace Dundee_Radio
 
         private void stopRadio() 
         {
-            if (BackgroundAudioPlayer.Instance.PlayerState == PlayState.Playing)
+            if (BackgroundAudioPlayer.Instance.PlayerState != PlayState.Stopped)
             {
                 BackgroundAudioPlayer.Instance.Stop();
             }

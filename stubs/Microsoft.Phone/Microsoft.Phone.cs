@@ -123,6 +123,7 @@ namespace Microsoft.Phone.BackgroundAudio
     public enum PlayState
     {
         Stopped,
+        Paused,
         Playing
     }
 
@@ -154,6 +155,11 @@ namespace Microsoft.Phone.BackgroundAudio
         public void Play()
         {
             PlayerState = PlayState.Playing;
+        }
+
+        public void Pause()
+        {
+            PlayerState = PlayState.Paused;
         }
 
         public void Stop()

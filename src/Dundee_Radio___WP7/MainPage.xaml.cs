@@ -50,8 +50,7 @@ namespace Dundee_Radio
 
         private void playing() 
         {
-            String nowPlayingText = BackgroundAudioPlayer.Instance.Track.Title + "\n" + BackgroundAudioPlayer.Instance.Track.Artist;
-            nowPlaying.Text = nowPlayingText;
+            nowPlaying.Text = BackgroundAudioPlayer.Instance.Track.Title + "\n" + BackgroundAudioPlayer.Instance.Track.Artist;
 
             // Update the tile to show the current station
             ShellTile TileToFind = ShellTile.ActiveTiles.First();
